@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; the component only marks its GameObject.
+/// </summary>
+public class CubemapNodeContainer : MonoBehaviour {
+
+}
