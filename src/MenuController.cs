@@ -321,7 +321,7 @@ public class MenuController : MonoBehaviour
 
 	public void displayStarterPackIcon ()
 	{
-		StarterPack starterPack = OnlineSettings.instance.settings.starterPack;
+		StarterPackData starterPack = OnlineSettings.instance.settings.starterPack;
 		if (starterPack == null)
 		{
 			starterPackIconGO.SetActive (false);

@@ -1,0 +1,5 @@
+public enum AudioType
+{
+    UI_CLICK,
+    COIN_COUNTING
+}

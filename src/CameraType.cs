@@ -1,0 +1,5 @@
+public enum CameraType
+{
+    PLAYNOW,
+    GARAGE
+}

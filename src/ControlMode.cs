@@ -1,0 +1,7 @@
+public enum ControlMode
+{
+    GYRO,
+    BUTTONS,
+    STEERING_WHEEL,
+    JOYSTICK
+}
