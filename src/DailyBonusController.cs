@@ -167,7 +167,7 @@ public class DailyBonusController : MonoBehaviour
             currentDayView.dayLabel.text = string.Format(ScriptLocalization.day, currentDayNumber);
 
             string giftDescription = string.Empty;
-            if (currentDayView.tickets > 0) {
+            if (currentBonus.tickets > 0) {
                 giftDescription = string.Format(ScriptLocalization.bonus_ticket, currentBonus.tickets);
                 if (currentBonus.tickets > 1) {
                     giftDescription = giftDescription + "S";

@@ -176,6 +176,9 @@ public class MenuController : MonoBehaviour
 
 	public void buttonPlusOneClicked ()
 	{
+		MenuSoundController.instance.playFromPool (AudioType.UI_CLICK);
+		LoadingController.display ();
+		StartCoroutine (hideLoadingController ());
 	}
 
 	public void buttonQuestsClicked ()
@@ -274,11 +277,8 @@ public class MenuController : MonoBehaviour
 
 	private void displayFreeTicketBadge ()
 	{
-		// Hides the badge when no tickets are left. It is never re-enabled here.
-		if (DataController.instance.tickets <= 0)
-		{
-			freeTicketGO.SetActive (false);
-		}
+		// Shown while tickets are left.
+		freeTicketGO.SetActive (DataController.instance.tickets > 0);
 	}
 
 	public bool displayPlusOneIcon ()
@@ -329,12 +329,9 @@ public class MenuController : MonoBehaviour
 		else
 		{
 			// Seconds since the Unix epoch in UTC. With install time 1000 and duration 86400, the
-			// icon is hidden from time 87400 on. This method only ever hides the icon.
+			// icon is hidden from time 87400 on and shown before.
 			int time = (int)DateTime.UtcNow.Subtract(new DateTime(1970,1,1)).TotalSeconds;
-			if (DataController.instance.installTimeStamp + starterPack.duration - time <= 0)
-			{
-				starterPackIconGO.SetActive (false);
-			}
+			starterPackIconGO.SetActive (DataController.instance.installTimeStamp + starterPack.duration - time > 0);
 		}
 	}
 
@@ -510,6 +507,8 @@ public class MenuController : MonoBehaviour
 		// menuState is static, so it is reset here in case a previous scene left another value.
 		menuState = MenuState.PLAYNOWSCREEN;
 
+		checkIfDailyBonusShouldBeDisplayed ();
+		checkIfReviewShouldBeAsked ();
 		displayActiveScreen ();
 		settingsController.InitInstance ();
 	}
