@@ -15,6 +15,7 @@ public class OfferTests
 		Assert.Contains(pack + "/ticketLabel \"5 TICKET\"", screen);
 		Assert.Contains(pack + "/oldPriceLabel \"$10\"", screen);
 		Assert.Contains(pack + "/priceLabel \"$5\"", screen);
+		run("wait 1");
 		Assert.Contains(StarterPackController.instance.timeLeftLabel.text, new[] { "48:00:00", "47:59:59" });
 		Assert.Contains(loading, run("StarterPackController.buttonBuyClicked"));
 
