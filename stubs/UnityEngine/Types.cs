@@ -46,7 +46,7 @@ namespace UnityEngine
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Clamp01(float f) { return Math.Clamp(f, 0, 1); }
+		internal static float Clamp01(float f) { return Math.Clamp(f, 0, 1); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
