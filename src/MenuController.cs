@@ -51,11 +51,11 @@ public class MenuController : MonoBehaviour
 	{
 		didAskForReview = true;
 
-		PopupController.display("ScriptLocalization.askforreviewtitle", "ScriptLocalization.askforreview");
-		PopupController.addButton("ScriptLocalization.no", delegate {
+		PopupController.display(ScriptLocalization.askforreviewtitle, ScriptLocalization.askforreview);
+		PopupController.addButton(ScriptLocalization.no, delegate {
 			executeNextStartupAction();
 		}, PopupButtonColor.GRAY);
-		PopupController.addButton("ScriptLocalization.yes", delegate {
+		PopupController.addButton(ScriptLocalization.yes, delegate {
 			DataController.instance.offerRateCompleted = true;
 			executeNextStartupAction();
 			Application.OpenURL(OnlineSettings.instance.settings.offerRateURL);

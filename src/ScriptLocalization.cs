@@ -15,4 +15,10 @@ public static class ScriptLocalization
     public const string areyousurequit = "Are you sure you want to quit?";
     public const string thankyou = "THANK YOU";
     public const string coinsadded = "The coins were added to your account.";
+    public const string askforreviewtitle = "ENJOYING THE GAME?";
+    public const string askforreview = "Would you rate it in the store?";
+    public const string no = "NO";
+    public const string yes = "YES";
+    public const string success = "SUCCESS";
+    public const string cloudsaved = "Your progress was saved to the cloud.";
 }

@@ -180,7 +180,7 @@ public class SettingsController : MonoBehaviour {
 	
 	void snapshotListUserRequestedNewSnapshot() {
 		var saveData = CloudSaveData.create();
-		PopupController.display("ScriptLocalization.success", "ScriptLocalization.cloudsaved");
+		PopupController.display(ScriptLocalization.success, ScriptLocalization.cloudsaved);
 		PopupController.addButton(ScriptLocalization.ok, null, PopupButtonColor.YELLOW);
 	}
 	

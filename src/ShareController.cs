@@ -56,6 +56,7 @@ public class ShareController : MonoBehaviour {
 		screenTexture.Apply();
 		
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		string destination = Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png");
 		File.WriteAllBytes(destination, dataToSave);
 		
@@ -69,7 +70,7 @@ public class ShareController : MonoBehaviour {
 		intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 		intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_SUBJECT"), "http://share.example/game");
 		intentObject.Call<AndroidJavaObject>("putExtra",intentClass.GetStatic<string>("EXTRA_TEXT"), "http://share.example/game");
-		intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+		intentObject.Call<AndroidJavaObject>("setType","image/png");
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 		currentActivity.Call("startActivity",intentObject);

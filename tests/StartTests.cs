@@ -44,19 +44,19 @@ public class StartTests
 
 		screen = run("DailyBonusController.buttonClaimNowClicked");
 		Assert.DoesNotContain("Menu/DailyBonusController/container", screen);
-		Assert.Contains("Menu/PopupController/container/titleLabel \"ScriptLocalization.askforreviewtitle\"", screen);
+		Assert.Contains("Menu/PopupController/container/titleLabel \"ENJOYING THE GAME?\"", screen);
 	}
 
 	[Fact]
 	public void ReviewIsAskedOnListedLaunchesOnceARunUntilRated()
 	{
-		const string question = "Menu/PopupController/container/messageLabel \"ScriptLocalization.askforreview\"";
+		const string question = "Menu/PopupController/container/messageLabel \"Would you rate it in the store?\"";
 		Assert.Contains(question, start(data => data.launchCount = 6));
 		Assert.DoesNotContain(question, start(data => data.launchCount = 7));
 		Assert.DoesNotContain(question, start(data => { data.launchCount = 2; data.offerRateCompleted = true; }));
 
 		Assert.Contains(question, start(data => data.launchCount = 2));
-		run("click ScriptLocalization.no");
+		run("click NO");
 		DataController.instance.launchCount = 2;
 		Application.LoadLevel(0);
 		Assert.DoesNotContain(question, run("wait 0.2"));
@@ -66,13 +66,13 @@ public class StartTests
 	public void ReviewYesMarksTheRateOfferAndOpensItsAddress()
 	{
 		start(data => data.launchCount = 2);
-		var screen = run("click ScriptLocalization.yes");
+		var screen = run("click YES");
 		Assert.Contains("OpenURL http://rate.example/game", screen);
 		Assert.True(DataController.instance.offerRateCompleted);
 		Assert.DoesNotContain("Menu/PopupController/container", screen);
 
 		start(data => data.launchCount = 2);
-		run("click ScriptLocalization.no");
+		run("click NO");
 		Assert.False(DataController.instance.offerRateCompleted);
 	}
 
