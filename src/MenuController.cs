@@ -583,9 +583,5 @@ public class MenuController : MonoBehaviour
 			return _instance;
 		}
 	}
-	
-	private static UnityEngine.Events.UnityAction cg;
-
-	private static UnityEngine.Events.UnityAction ch;
 	#endregion
 }
