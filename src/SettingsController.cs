@@ -131,7 +131,7 @@ public class SettingsController : MonoBehaviour {
 	
 	public void qualityChanged(string newQuality) {
 		DataController.instance.qualityLevel = stringToQuality[newQuality];
-		QualitySettings.SetQualityLevel ((int) stringToQuality[newQuality]);
+		QualitySettings.SetQualityLevel (stringToQuality[newQuality]);
 	}
 	
 	public static void display() {
