@@ -62,10 +62,10 @@ public class StarterPackController : MonoBehaviour {
 			lastTimerUpdate = Time.time;
 		
 			int currentTimeStamp = (int)(System.DateTime.UtcNow - new System.DateTime(1970,1,1)).TotalSeconds;
-			System.TimeSpan timeStart = System.TimeSpan.FromSeconds( DataController.instance.installTimeStamp+OnlineSettings.instance.settings.starterPack.duration-currentTimeStamp );
-			timeLeftLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", Mathf.FloorToInt((float)timeStart.TotalHours), timeStart.Minutes, timeStart.Seconds);
+			System.TimeSpan timeLeft = System.TimeSpan.FromSeconds( DataController.instance.installTimeStamp+OnlineSettings.instance.settings.starterPack.duration-currentTimeStamp );
+			timeLeftLabel.text = string.Format("{0:D2}:{1:D2}:{2:D2}", Mathf.FloorToInt((float)timeLeft.TotalHours), timeLeft.Minutes, timeLeft.Seconds);
 			
-			if(timeStart.TotalSeconds<1) {
+			if(timeLeft.TotalSeconds<1) {
 				hide();
 				MenuController.instance.displayStarterPackIcon();
 			}
