@@ -81,9 +81,9 @@ public class SharedMenusController : MonoBehaviour {
 		coinsLabel.text = oldCoins.ToString("N0");
 	}
 
-    public void GetFreeCoin(int _coin)
+    public void GetFreeCoin(int coins)
     {
-        DataController.instance.addCoins(_coin);
+        DataController.instance.addCoins(coins);
     }
 	
 	public void storeClosed() {
