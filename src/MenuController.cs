@@ -92,7 +92,7 @@ public class MenuController : MonoBehaviour
 	}
 
 	#pragma warning disable 414
-	private void ButtonClicked()
+	private void askForQuit()
 	{
 		PopupController.display(ScriptLocalization.conform, ScriptLocalization.areyousurequit);
 		PopupController.addButton(ScriptLocalization.ok,null,PopupButtonColor.YELLOW);
